@@ -45,27 +45,27 @@ public class CollisionController : MonoBehaviour {
         }
     }
     /// <summary>
-    /// Alternates the hit object red and white eight times, 0.35 s apart in scaled time, ending on
-    /// white.
+    /// Alternates the hit object red and white eight times, 0.35 s apart in real time (the lose panel
+    /// all but stops scaled time), ending on white.
     /// </summary>
     IEnumerator CarHitCroutine()
     {
         yield return new WaitForSeconds(0f);
         Object_which_hit .GetComponent<Renderer>().material.color= Color.red;
-        yield return new WaitForSeconds(0.35f);
+        yield return new WaitForSecondsRealtime(0.35f);
         Object_which_hit.GetComponent<Renderer>().material.color = Color.white;
-        yield return new WaitForSeconds(0.35f);
+        yield return new WaitForSecondsRealtime(0.35f);
         Object_which_hit.GetComponent<Renderer>().material.color = Color.red;
-        yield return new WaitForSeconds(0.35f);
+        yield return new WaitForSecondsRealtime(0.35f);
         Object_which_hit.GetComponent<Renderer>().material.color = Color.white;
 
         yield return new WaitForSeconds(0f);
         Object_which_hit.GetComponent<Renderer>().material.color = Color.red;
-        yield return new WaitForSeconds(0.35f);
+        yield return new WaitForSecondsRealtime(0.35f);
         Object_which_hit.GetComponent<Renderer>().material.color = Color.white;
-        yield return new WaitForSeconds(0.35f);
+        yield return new WaitForSecondsRealtime(0.35f);
         Object_which_hit.GetComponent<Renderer>().material.color = Color.red;
-        yield return new WaitForSeconds(0.35f);
+        yield return new WaitForSecondsRealtime(0.35f);
         Object_which_hit.GetComponent<Renderer>().material.color = Color.white;
     }
 }

@@ -28,6 +28,7 @@ public class HomeActivity : MonoBehaviour
     void Start()
     {
         Time.timeScale = 1f;
+        CurrentLevel = PlayerPrefs.GetInt("CurrentLevel");
         // UnlockedLevel 0 means only the first level is open.
         if (!PlayerPrefs.HasKey("UnlockedLevel"))
         {
@@ -83,7 +84,7 @@ public class HomeActivity : MonoBehaviour
             PlayerPrefs.SetInt("CurrentLevel", Level);
         }
 
-        // This field lives only as long as the scene. Reloading home resets it to 0.
+        // Start reads this field back from the saved CurrentLevel when home loads anew.
         CurrentLevel = Level;
         adsfather.Instance.HideBanner();
     }

@@ -18,11 +18,11 @@ namespace UnityEngine
         public static int Scene = -1;
         internal static int pending = -1;
         static int frameCount;
-        static double clock;
+        static double clock, realClock;
         static bool wasHeld;
         static List<Routine> routines = new List<Routine>();
 
-        class Routine { public MonoBehaviour owner; public IEnumerator steps; public double due; public int frame; }
+        class Routine { public MonoBehaviour owner; public IEnumerator steps; public double due; public int frame; public bool real; }
 
         public static void Print(string line)
         {
@@ -39,7 +39,7 @@ namespace UnityEngine
             Printed.Clear();
             PlayerPrefs.DeleteAll();
             pending = Scene = -1;
-            clock = 0;
+            clock = realClock = 0;
             Time.timeScale = 1f;
             AudioListener.pause = false;
             Input.touches = new Touch[0];
@@ -62,6 +62,7 @@ namespace UnityEngine
             frameCount++;
             Time.deltaTime = Time.timeScale / 60f;
             clock += Time.deltaTime;
+            realClock += 1 / 60.0;
             Input.released = wasHeld && !Input.mouseHeld;
             wasHeld = Input.mouseHeld;
 
@@ -72,7 +73,7 @@ namespace UnityEngine
             {
                 if (!r.owner || !r.owner.gameObject.activeSelf)
                     routines.Remove(r);
-                else if (frameCount > r.frame && clock >= r.due - 1e-6)
+                else if (frameCount > r.frame && (r.real ? realClock : clock) >= r.due - 1e-6)
                 {
                     routines.Remove(r);
                     Step(r);
@@ -104,7 +105,9 @@ namespace UnityEngine
         {
             if (!r.steps.MoveNext())
                 return;
-            r.due = clock + ((r.steps.Current as WaitForSeconds)?.seconds ?? 0);
+            WaitForSecondsRealtime real = r.steps.Current as WaitForSecondsRealtime;
+            r.real = real != null;
+            r.due = (r.real ? realClock : clock) + (real?.seconds ?? (r.steps.Current as WaitForSeconds)?.seconds ?? 0);
             r.frame = frameCount;
             routines.Add(r);
         }

@@ -114,6 +114,12 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
+    public class WaitForSecondsRealtime
+    {
+        public float seconds;
+        public WaitForSecondsRealtime(float time) { seconds = time; }
+    }
+
     public class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
     public class SerializeField : Attribute { }
     public class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }

@@ -31,6 +31,9 @@ public class JobTests : Play
         Run("load 0", "tap Home LoadLevel 2");
         Assert.Equal(2, Host.Scene);
         Assert.Equal(2, Pref("CurrentLevel"));
+        Run("load 0", "tap Home SelectCar");
+        Assert.Equal(1, Host.Scene);
+        Assert.Equal(2, Pref("CurrentLevel"));
     }
 
     [Fact]

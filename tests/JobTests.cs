@@ -2,12 +2,12 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test a job, numbered as in DESIGN.md.
+/// One test for each job of the game.
 /// </summary>
 public class JobTests : Play
 {
     [Fact]
-    public void Job01_HomeStartShowsHomePanelBannerAndLocks()
+    public void HomeStartShowsHomePanelBannerAndLocks()
     {
         Assert.Equal(0, Host.Scene);
         Assert.True(Active("HomePanel"));
@@ -22,7 +22,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job02_ChoosingALevelGoesThroughTheStoreOnlyTheFirstTime()
+    public void ChoosingALevelGoesThroughTheStoreOnlyTheFirstTime()
     {
         Run("tap Home LoadLevel 1");
         Assert.Equal(1, Host.Scene);
@@ -37,7 +37,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job03_HomeExtras()
+    public void HomeExtras()
     {
         Run("tap Home SelectCarFromMain");
         Assert.Equal(1, Host.Scene);
@@ -55,7 +55,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job04_StoreBrowsing()
+    public void StoreBrowsing()
     {
         Run("tap Home LoadLevel 0");
         Assert.Equal("Selected", Label("CarPriceText"));
@@ -72,7 +72,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job05_BuyingACarAtExactlyItsPrice()
+    public void BuyingACarAtExactlyItsPrice()
     {
         PlayerPrefs.SetInt("MyCash", 150);
         Run("tap Home LoadLevel 0", "tap Store NextCar", "tap Store NextCar", "tap Store PurchaseCar");
@@ -84,7 +84,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job06_SelectAndPlayThenBack()
+    public void SelectAndPlayThenBack()
     {
         PlayerPrefs.SetInt("MyCash", 100);
         Run("tap Home LoadLevel 0", "tap Store NextCar", "tap Store PurchaseCar", "tap Store SelectAndPlay");
@@ -99,7 +99,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job07_LevelSetUp()
+    public void LevelSetUp()
     {
         PlayerPrefs.SetInt("CurrentLevel", 1);
         PlayerPrefs.SetInt("ActiveCar", 1);
@@ -116,7 +116,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job08_WinningPaysUnlocksAndFreezes()
+    public void WinningPaysUnlocksAndFreezes()
     {
         Run("load 2", "enter Goal", "frames 5");
         Assert.True(Active("WinPanel"));
@@ -128,7 +128,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job09_HittingAWallLoses()
+    public void HittingAWallLoses()
     {
         Run("load 2", "hit Wall");
         Assert.True(Active("LosePanel"));
@@ -139,7 +139,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job10_PauseResumeSettingsAndBrake()
+    public void PauseResumeSettingsAndBrake()
     {
         Run("load 2", "tap Game Pause");
         Assert.True(Active("PausePanel"));
@@ -167,7 +167,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job11_ReplayNextAndHomeAfterALevel()
+    public void ReplayNextAndHomeAfterALevel()
     {
         Run("load 2", "enter Goal", "closead", "tap Game ReplayBtn");
         Assert.Equal(2, Host.Scene);
@@ -184,7 +184,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job12_ChaseCameraFollowsFromBehindTurnedByXangle()
+    public void ChaseCameraFollowsFromBehindTurnedByXangle()
     {
         PlayerPrefs.SetFloat("xangle", 90);
         Run("load 2", "frames 300");
@@ -194,7 +194,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job13_OrbitCameraTurnsOnAHeldDrag()
+    public void OrbitCameraTurnsOnAHeldDrag()
     {
         Run("load 2", "drag 1 0 10");
         Transform camera = Obj("OrbitCamera").transform;
@@ -205,7 +205,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job14_SidewaysDragSpinsThePivotCoastsAndStops()
+    public void SidewaysDragSpinsThePivotCoastsAndStops()
     {
         Run("load 2", "drag 1 0 10");
         float turned = PlayerPrefs.GetFloat("xangle");
@@ -221,7 +221,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job15_TwoFingersOrTheWheelHideCameraChild()
+    public void TwoFingersOrTheWheelHideCameraChild()
     {
         Run("load 2", "touches 2");
         Assert.False(Active("CameraChild"));
@@ -232,7 +232,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job16_BannerAndSequencesInOrder()
+    public void BannerAndSequencesInOrder()
     {
         Run("tap Ads HideBanner", "tap Ads ShowBanner");
         Assert.Equal(2, Printed(BannerShown));
@@ -246,7 +246,7 @@ public class JobTests : Play
     }
 
     [Fact]
-    public void Job17_AdsTestScreen()
+    public void AdsTestScreen()
     {
         Run("load 3");
         Assert.Equal(2, Printed(BannerShown));

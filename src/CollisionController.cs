@@ -7,7 +7,7 @@ using UnityEngine;
 /// the level, and entering the win trigger wins it.
 /// </summary>
 public class CollisionController : MonoBehaviour {
-    bool firstTime = false;
+    bool flashStarted = false;
     GameObject Object_which_hit=null;
     private void OnCollisionEnter(Collision collision)
     {
@@ -25,10 +25,10 @@ public class CollisionController : MonoBehaviour {
             }
             // The flash starts only once, but each later hit retargets Object_which_hit, so the
             // running flash moves to the most recent object hit.
-            if(!firstTime)
+            if(!flashStarted)
             {
                 StartCoroutine(CarHitCroutine());
-                firstTime = true;
+                flashStarted = true;
             }
             GamePlayController.IsLose = true;
 
